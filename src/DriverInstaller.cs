@@ -10,7 +10,7 @@ namespace PnpUpdater
         /// after a false return.
         /// </summary>
         [DllImport("newdev.dll", SetLastError = true, CharSet = CharSet.Unicode)]
-        static extern bool UpdateDriverForPlugAndPlayDevices(IntPtr hwndParent, [In, MarshalAs(UnmanagedType.LPTStr)] string HardwareId, [In, MarshalAs(UnmanagedType.LPTStr)] string FullInfPath, uint InstallFlags, IntPtr bRebootRequired);
+        static extern bool UpdateDriverForPlugAndPlayDevices(IntPtr hwndParent, [In, MarshalAs(UnmanagedType.LPTStr)] string HardwareId, [In, MarshalAs(UnmanagedType.LPTStr)] string FullInfPath, uint InstallFlags, out bool bRebootRequired);
         public static bool UpdateDriver(string hardwareId, string infPath)
         {
             uint INSTALLFLAG_NONINTERACTIVE = 4;
@@ -18,8 +18,8 @@ namespace PnpUpdater
             // Force installs even when the driver is not newer than the current one;
             // non-interactive fails instead of showing any prompt.
             uint InstallFlags = INSTALLFLAG_NONINTERACTIVE | INSTALLFLAG_FORCE;
-            // A null reboot pointer means the caller is not told whether a restart is needed.
-            return UpdateDriverForPlugAndPlayDevices(IntPtr.Zero, hardwareId, infPath, InstallFlags, IntPtr.Zero);
+            // A reboot pointer keeps the API from restarting the machine itself; a needed restart is left to the user.
+            return UpdateDriverForPlugAndPlayDevices(IntPtr.Zero, hardwareId, infPath, InstallFlags, out _);
         }
     }
 }
